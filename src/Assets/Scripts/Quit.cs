@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class Quit : MonoBehaviour {
+
+    
+
+    public void doExitGame()
+    {
+        Application.Quit();
+    }
+
+
+}
