@@ -3,7 +3,7 @@ using UnityEngine.Audio;
 using UnityEngine.UI;
 
 // The game scene, built in code from the real scripts and joined as the Unity scene joins them.
-// There is no child hierarchy: the ship's fire point is the ship itself, and the split and drop points are the rocks themselves.
+// There is no child hierarchy: the ship is its own fire point (the wing points stay where they are put), and each rock is its own split or drop point.
 public class GameScene
 {
     public Camera cam;
