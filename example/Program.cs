@@ -8,6 +8,12 @@ UnityEngine.Random.InitState(1);
 Input.mousePosition = scene.cam.WorldToScreenPoint(Vector3.up);
 void Say(string step, string what) => Console.WriteLine($"{step,-10} {what}");
 string Ship() => $"ship at {scene.ship.transform.position} facing {scene.ship.transform.up}, velocity {scene.body.velocity}";
+void ShootAt(GameObject target)
+{
+    Input.Press("Fire1");
+    scene.Play();
+    GameObject.FindGameObjectsWithTag("Bullet").Last().SendMessage("OnCollisionEnter2D", new Collision2D(target));
+}
 string Hold() => $"cargo B{scene.cargo.BronzeCargo} S{scene.cargo.SilverCargo} G{scene.cargo.GoldCargo} P{scene.cargo.PlatinumCargo}, minerals {scene.station.minerals}, spaceBux {scene.station.spaceBux}";
 
 scene.Play();
@@ -29,9 +35,7 @@ scene.Play(3);
 var asteroid = GameObject.FindGameObjectsWithTag("Asteroid").First();
 Say("spawn", $"asteroid at {asteroid.transform.position}, velocity {asteroid.GetComponent<Rigidbody2D>().velocity}");
 
-Input.Press("Fire1");
-scene.Play();
-GameObject.FindGameObjectsWithTag("Bullet").Last().SendMessage("OnCollisionEnter2D", new Collision2D(asteroid));
+ShootAt(asteroid);
 scene.Play();
 var smalls = GameObject.FindGameObjectsWithTag("SmallAsteroid");
 Say("split", $"{GameObject.FindGameObjectsWithTag("Asteroid").Length} asteroid, {smalls.Length} small ones");
@@ -39,9 +43,7 @@ Say("split", $"{GameObject.FindGameObjectsWithTag("Asteroid").Length} asteroid, 
 foreach (var small in smalls)
 {
     scene.Play(1);
-    Input.Press("Fire1");
-    scene.Play();
-    GameObject.FindGameObjectsWithTag("Bullet").Last().SendMessage("OnCollisionEnter2D", new Collision2D(small));
+    ShootAt(small);
 }
 scene.Play();
 var ores = new[] { "Bronze", "Silver", "Gold", "Platinum" }.SelectMany(GameObject.FindGameObjectsWithTag).ToList();
