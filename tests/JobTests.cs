@@ -171,6 +171,11 @@ public class JobTests
         Assert.False(s.player.enabled || s.weapon.enabled || s.damage.shieldGO.activeSelf || s.damage.thrusterSource.isPlaying);
         Assert.Equal((1f, 0f), (s.gameOver.alpha, s.pauseMenu.alpha));
         Assert.Single(Find("Explosion"));
+        for (int i = 0; i < 2; i++) { Input.Press(KeyCode.P); s.Play(); }
+        Assert.False(s.player.enabled || s.weapon.enabled);
+        s.pause.pauseControl();
+        s.pause.pauseControl();
+        Assert.False(s.player.enabled || s.weapon.enabled);
         s.damage.EnableShield();
         s.Play();
         Assert.True(s.damage.shieldGO.activeSelf);
@@ -271,6 +276,9 @@ public class JobTests
         s.Play();
         Assert.False(s.player.enabled || s.weapon.enabled || s.optionsMenu.interactable);
         Assert.Equal(0, s.optionsMenu.alpha);
+        s.pause.pauseControl();
+        s.pause.pauseControl();
+        Assert.False(s.player.enabled || s.weapon.enabled);
     }
 
     [Fact]

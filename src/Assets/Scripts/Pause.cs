@@ -38,7 +38,7 @@ public class Pause : MonoBehaviour
             {
                 Debug.Log("high");
                 Time.timeScale = 1;
-                if (station.GetComponent<StationController>().active == false)
+                if (station.GetComponent<StationController>().active == false && player.GetComponent<DamageInput>().lives > 0)
                 {
                     player.GetComponent<PlayerController>().enabled = true;
                     player.GetComponent<WeaponBehaviour>().enabled = true;
@@ -73,8 +73,11 @@ public class Pause : MonoBehaviour
         else if (Time.timeScale == 0)
         {
             Time.timeScale = 1;
-            player.GetComponent<PlayerController>().enabled = true;
-            player.GetComponent<WeaponBehaviour>().enabled = true;
+            if (station.GetComponent<StationController>().active == false && player.GetComponent<DamageInput>().lives > 0)
+            {
+                player.GetComponent<PlayerController>().enabled = true;
+                player.GetComponent<WeaponBehaviour>().enabled = true;
+            }
 
             hidePaused();
         }
