@@ -25,7 +25,7 @@ public class EdgeConstraint : MonoBehaviour
         for (int i = 0; i < NumEdges; ++i)
         {
             // 2 pi === 360
-            float angle = 2.0f * Mathf.PI * (float)i / NumEdges;
+            float angle = 2.0f * Mathf.PI * i / NumEdges;
             float x = Radius * Mathf.Cos(angle);
             float y = Radius * Mathf.Sin(angle);
 
